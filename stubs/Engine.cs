@@ -69,7 +69,8 @@ namespace UnityEngine
             SceneManager.Loaded(SceneManager.active);
         }
 
-        static void DestroyNow(Object obj)
+        // A destroyed object is first deactivated, unless the whole engine is being reset.
+        static void DestroyNow(Object obj, bool disable = true)
         {
             if (!obj) return;
             if (obj is Component c)
@@ -79,7 +80,7 @@ namespace UnityEngine
                 return;
             }
             var go = (GameObject)obj;
-            go.SetActive(false);
+            if (disable) go.SetActive(false);
             go.transform.parent?.children.Remove(go.transform);
             foreach (var g in go.Tree())
             {
@@ -92,8 +93,7 @@ namespace UnityEngine
         // Drops every object, saved value, achievement, the scene, time and input.
         public static void Reset()
         {
-            foreach (var g in objects) g.destroyed = true;
-            objects.Clear();
+            foreach (var g in objects.ToList()) DestroyNow(g, false);
             coroutines.Clear();
             destroys.Clear();
             loads.Clear();

@@ -10,13 +10,8 @@ public class AchievementTests : GameTest
 
     public AchievementTests()
     {
-        manager = Make("InterfaceAchive", typeof(AchiveManeger)).GetComponent<AchiveManeger>();
-        popup = Make("Plashka", typeof(Text), typeof(Image));
-        popup.SetActive(false);
-        manager.AchivePlashka = popup;
-        manager.TextAchive = popup.GetComponent<Text>();
-        manager.ICOAchive = popup.GetComponent<Image>();
-        manager.spICOachive = Sprites(17);
+        manager = Achievements(false);
+        popup = manager.AchivePlashka;
         LangManager.DiligentStudent_Text = "Finished the attic unhurt";
     }
 

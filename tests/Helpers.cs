@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // The engine's state is static, so the tests run one at a time.
@@ -24,6 +25,40 @@ public abstract class GameTest
     }
 
     protected static Sprite[] Sprites(int n, string name = "sp") => Enumerable.Range(0, n).Select(i => new Sprite(name + i)).ToArray();
+
+    // "InterfaceAchive" with its AchiveManeger, popup and 17 icons; Steam up when asked.
+    protected static AchiveManeger Achievements(bool steam)
+    {
+        if (steam) Make("Steam", typeof(SteamManager));
+        var manager = Make("InterfaceAchive", typeof(AchiveManeger)).GetComponent<AchiveManeger>();
+        var popup = Make("Plashka", typeof(Text), typeof(Image));
+        popup.SetActive(false);
+        manager.AchivePlashka = popup;
+        manager.TextAchive = popup.GetComponent<Text>();
+        manager.ICOAchive = popup.GetComponent<Image>();
+        manager.spICOachive = Sprites(17);
+        return manager;
+    }
+
+    // The floor "Luk" with its crack sprites, started.
+    protected static FlorDestroy Floor(int sprites)
+    {
+        var floor = Make("Luk", typeof(FlorDestroy), typeof(AudioSource), typeof(BoxCollider2D), typeof(SpriteRenderer)).GetComponent<FlorDestroy>();
+        floor.Sram = floor.GetComponent<SpriteRenderer>();
+        floor.ShramFlor = Sprites(sprites);
+        floor.DestroeFlor = Hidden("Broken");
+        floor.collisionBox = Make("Box");
+        floor.UI_Ok = Make("UI_Ok");
+        Engine.Frame();
+        return floor;
+    }
+
+    protected static GameObject Hidden(string name, params Type[] components)
+    {
+        var go = Make(name, components);
+        go.SetActive(false);
+        return go;
+    }
 
     protected static void Hit(GameObject target, GameObject other, float speed, params Vector2[] contacts) =>
         target.SendMessage("OnCollisionEnter2D", new Collision2D(other, new Vector2(0, speed), contacts));
