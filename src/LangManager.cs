@@ -133,6 +133,7 @@ public class LangManager : MonoBehaviour {
 		ESP_Lang_Chose.SetActive(false);
 		PL_Lang_Chose.SetActive(false);
 		CHI_Lang_Chose.SetActive(false);
+		FR_Lang_Chose.SetActive(false);
 		// The saved code is read again for each comparison, and the codes here must match the ones
 		// ChangeLang saves.
 		if (PlayerPrefs.GetString("ChangeLang", "0") == "RUS")
@@ -162,6 +163,10 @@ public class LangManager : MonoBehaviour {
 		if (PlayerPrefs.GetString("ChangeLang", "0") == "CHI")
 		{
 			CHI_Lang_Chose.SetActive(true);
+		}
+		if (PlayerPrefs.GetString("ChangeLang", "0") == "FR")
+		{
+			FR_Lang_Chose.SetActive(true);
 		}
 	}
     /// <summary>
