@@ -169,7 +169,7 @@ public class MogilaOpens : MonoBehaviour {
                     LopataNastroy = true;
                     if (CvetokNastroy == true)
                     {
-                        MonologDuh.text = ReplicsNabor_2_text[Random.Range(0, ReplicsNabor_1_text.Length)];
+                        MonologDuh.text = ReplicsNabor_1_text[Random.Range(0, ReplicsNabor_1_text.Length)];
                         GetComponent<AudioSource>().PlayOneShot(readText);
                     }
                     else

@@ -7,9 +7,8 @@ public class Parallax : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // Depends only on this frame's deltaTime, so the offset stays near start rather than
-        // adding up.
-        offset.x = start+Time.deltaTime * speed;
+        // Scrolls with time: the offset moves on from start by speed every second.
+        offset.x = start+Time.time * speed;
         // material creates a copy for this renderer, so other objects are unaffected.
         GetComponent<SpriteRenderer>().material.mainTextureOffset = offset;
 	}

@@ -24,6 +24,21 @@ public abstract class GameTest
         return go;
     }
 
+    // An Instrument: the tools the player throws.
+    protected static GameObject Tool(string name = "Tool")
+    {
+        var tool = Make(name, typeof(Rigidbody2D), typeof(PolygonCollider2D), typeof(SpriteRenderer));
+        tool.tag = "Instrument";
+        return tool;
+    }
+
+    // Every localized text reads as its own name.
+    protected static void Texts()
+    {
+        foreach (var f in typeof(LangManager).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static))
+            f.SetValue(null, f.Name);
+    }
+
     protected static Sprite[] Sprites(int n, string name = "sp") => Enumerable.Range(0, n).Select(i => new Sprite(name + i)).ToArray();
 
     // "InterfaceAchive" with its AchiveManeger, popup and 17 icons; Steam up when asked.
