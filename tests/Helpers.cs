@@ -17,9 +17,18 @@ public abstract class GameTest
     }
 
     // A new object holding the given components.
-    protected static GameObject Make(string name, params Type[] components)
+    protected static GameObject Make(string name, params Type[] components) => Add(new GameObject(name), components);
+
+    // An object that starts hidden: its scripts wake when it is shown.
+    protected static GameObject Hidden(string name, params Type[] components)
     {
         var go = new GameObject(name);
+        go.SetActive(false);
+        return Add(go, components);
+    }
+
+    static GameObject Add(GameObject go, Type[] components)
+    {
         foreach (var t in components) typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(t).Invoke(go, null);
         return go;
     }
@@ -46,8 +55,7 @@ public abstract class GameTest
     {
         if (steam) Make("Steam", typeof(SteamManager));
         var manager = Make("InterfaceAchive", typeof(AchiveManeger)).GetComponent<AchiveManeger>();
-        var popup = Make("Plashka", typeof(Text), typeof(Image));
-        popup.SetActive(false);
+        var popup = Hidden("Plashka", typeof(Text), typeof(Image));
         manager.AchivePlashka = popup;
         manager.TextAchive = popup.GetComponent<Text>();
         manager.ICOAchive = popup.GetComponent<Image>();
@@ -68,12 +76,6 @@ public abstract class GameTest
         return floor;
     }
 
-    protected static GameObject Hidden(string name, params Type[] components)
-    {
-        var go = Make(name, components);
-        go.SetActive(false);
-        return go;
-    }
 
     protected static void Hit(GameObject target, GameObject other, float speed, params Vector2[] contacts) =>
         target.SendMessage("OnCollisionEnter2D", new Collision2D(other, new Vector2(0, speed), contacts));

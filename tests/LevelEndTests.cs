@@ -60,4 +60,23 @@ public class LevelEndTests : GameTest
         Assert.Equal(0, PlayerPrefs.GetInt("Location_ 01_Cherdak"));
         Assert.Equal("Location_ 01_Cherdak", SceneManager.GetActiveScene().name);
     }
+
+    [Fact]
+    public void LoadNextLevelSavesGoodAndTheBadOneSavesError()
+    {
+        finish.LoadNextLVLBad("Location_ 02");
+        finish.LoadNextLVL("Location_ 03_Kuhna");
+        Assert.Equal(3, PlayerPrefs.GetInt("Location_ 01_Cherdak"));
+        Assert.Equal(0, PlayerPrefs.GetInt("Location_ 03_Kuhna"));
+        Engine.Run(0.5f);
+        Assert.Equal("Location_ 02", SceneManager.GetActiveScene().name);
+
+        var next = Make("Finish").AddComponent<Finish>();
+        next.LoadinNewLvl = Hidden("Loading");
+        next.LoadNextLVL("Location_ 03_Kuhna");
+        Assert.Equal(0, Time.timeScale);
+        Assert.True(next.LoadinNewLvl.activeSelf);
+        Assert.Equal(2, PlayerPrefs.GetInt("Location_ 02"));
+        Assert.Equal(1, PlayerPrefs.GetInt("Location_ 03_Kuhna"));
+    }
 }
