@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class LesonsManeger : MonoBehaviour {
 
 	public Text TextLeson;
-	public int numLeson;
+	int numLeson;
 
 	void Start () {
 		numLeson = 0;
