@@ -51,11 +51,7 @@ namespace UnityEngine
         public bool enabled { get; set; } = true;
         public Material sharedMaterial { get; set; }
         // The renderer's own copy of its material, made on first use.
-        public Material material
-        {
-            get => own ??= sharedMaterial = sharedMaterial == null ? new Material() : new Material(sharedMaterial);
-            set => own = sharedMaterial = value;
-        }
+        public Material material => own ??= sharedMaterial = sharedMaterial == null ? new Material() : new Material(sharedMaterial);
     }
 
     public class SpriteRenderer : Renderer
