@@ -15,10 +15,11 @@ public class LesonsManeger : MonoBehaviour {
 	/// Each dead double moves the lesson on to the next text, up to the last.
 	/// </summary>
 	public void DieDubler () {
-		if (numLeson < Lesons ().Length - 1) {
+		string[] lesons = Lesons ();
+		if (numLeson < lesons.Length - 1) {
 			numLeson++;
 		}
-		TextLeson.text = Lesons () [numLeson];
+		TextLeson.text = lesons [numLeson];
 	}
 
 	string[] Lesons () {
