@@ -212,6 +212,7 @@ public class MogilaOpens : MonoBehaviour {
                 shootLopata += 1;
             }
             // Cooldown starts on every shovel contact, even slow ones that did no damage.
+            timerOff = 0;
             Replica = true;
         }
         

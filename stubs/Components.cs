@@ -52,6 +52,13 @@ namespace UnityEngine
         public Material sharedMaterial { get; set; }
         // The renderer's own copy of its material, made on first use.
         public Material material => own ??= sharedMaterial = sharedMaterial == null ? new Material() : new Material(sharedMaterial);
+
+        internal override Component Copy()
+        {
+            var copy = (Renderer)base.Copy();
+            copy.own = null;
+            return copy;
+        }
     }
 
     public class SpriteRenderer : Renderer
@@ -62,16 +69,23 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, bool> values = new Dictionary<string, bool>();
+        Dictionary<string, bool> values = new Dictionary<string, bool>();
         public float speed { get; set; } = 1;
         public void SetBool(string name, bool value) => values[name] = value;
         public void SetTrigger(string name) => values[name] = true;
         public bool GetBool(string name) => values.GetValueOrDefault(name);
+
+        internal override Component Copy()
+        {
+            var copy = (Animator)base.Copy();
+            copy.values = new Dictionary<string, bool>(values);
+            return copy;
+        }
     }
 
     public class AudioSource : Behaviour
     {
-        public readonly List<AudioClip> played = new List<AudioClip>();
+        public List<AudioClip> played { get; private set; } = new List<AudioClip>();
         public AudioClip clip { get; set; }
         public bool isPlaying { get; private set; }
         public void PlayOneShot(AudioClip clip) => played.Add(clip);
@@ -79,6 +93,13 @@ namespace UnityEngine
         {
             played.Add(clip);
             isPlaying = true;
+        }
+
+        internal override Component Copy()
+        {
+            var copy = (AudioSource)base.Copy();
+            copy.played = new List<AudioClip>();
+            return copy;
         }
     }
 

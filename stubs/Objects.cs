@@ -51,7 +51,7 @@ namespace UnityEngine
             ((RectTransform)t).anchoredPosition = ((RectTransform)source.transform).anchoredPosition;
             foreach (var c in source.components.Where(c => c is not Transform))
             {
-                var cc = (Component)c.MemberwiseClone();
+                var cc = c.Copy();
                 cc.gameObject = go;
                 cc.awoken = cc.started = false;
                 go.components.Add(cc);
@@ -159,6 +159,8 @@ namespace UnityEngine
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
+        // Instantiate's copy of this component; those with state of their own start theirs afresh.
+        internal virtual Component Copy() => (Component)MemberwiseClone();
 
         internal void Call(string method, object arg = null)
         {

@@ -103,6 +103,9 @@ public class MachineTests : GameTest
 
         Hit(m.gameObject, shovel, 101);
         Assert.StartsWith("ReplicUgroz_", m.MonologDuh.text);
+        Engine.Run(0.3f);
+        Hit(m.gameObject, shovel, 101);
+        Assert.Equal(1, m.hp_Mogil);
         Engine.Run(1.1f);
         Hit(m.Gabr, Make("Flower"), 101);
         Engine.Frame();

@@ -14,7 +14,8 @@ public class WorldTests : GameTest
     public void ItemsSpawnAtEachPointLeaveTheBandAndCry()
     {
         var gen = Make("Generator", typeof(GeneratorItems)).GetComponent<GeneratorItems>();
-        gen.prefab = Make("Item", typeof(SpriteRenderer), typeof(Rigidbody2D));
+        gen.prefab = Make("Item", typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(ItemsEngine), typeof(AudioSource));
+        (gen.prefab.GetComponent<ItemsEngine>().isUtka, gen.prefab.GetComponent<ItemsEngine>().soundOy) = (true, new[] { new AudioClip("quack") });
         gen.prefab.tag = "Item";
         gen.Items = Sprites(3);
         gen.PositionsStartItems = new[] { Make("P1").transform, Make("P2").transform };
@@ -34,16 +35,16 @@ public class WorldTests : GameTest
         Assert.True(kept);
 
         Achievements(true);
-        var duck = Make("Duck", typeof(ItemsEngine), typeof(AudioSource)).GetComponent<ItemsEngine>();
-        (duck.isUtka, duck.soundOy) = (true, new[] { new AudioClip("quack") });
+        var duck = items[0];
         var wall = Make("Wall");
         wall.tag = "Stena";
-        Hit(duck.gameObject, wall, 100);
-        for (int i = 0; i < 19; i++) Hit(duck.gameObject, wall, 101);
+        Hit(duck, wall, 100);
+        for (int i = 0; i < 19; i++) Hit(duck, wall, 101);
         SteamUserStats.GetAchievement("Anatidaefobiya", out bool given);
         Assert.False(given);
         Assert.Equal(19, duck.GetComponent<AudioSource>().played.Count);
-        Hit(duck.gameObject, wall, 101);
+        Assert.Empty(items[1].GetComponent<AudioSource>().played.Concat(gen.prefab.GetComponent<AudioSource>().played));
+        Hit(duck, wall, 101);
         SteamUserStats.GetAchievement("Anatidaefobiya", out given);
         Assert.True(given);
     }
