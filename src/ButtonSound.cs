@@ -17,6 +17,6 @@ public class ButtonSound : MonoBehaviour, IPointerClickHandler, IPointerDownHand
     public void OnPointerClick(PointerEventData eventData)
     {
         Debug.Log("Clicked!");
-        Debug.Log("clicked on " + eventData.selectedObject.name);
+        Debug.Log("clicked on " + (eventData.selectedObject != null ? eventData.selectedObject.name : "nothing"));
     }
 }

@@ -54,7 +54,7 @@ public class GeneratorActive : MonoBehaviour {
 
             GetComponent<AudioSource>().PlayOneShot(soundOIL);
 
-            if (oilInGenerator >= 1)
+            if (oilInGenerator >= 1 && !tok.activeSelf)
             {
                 
                 GetComponent<AudioSource>().PlayOneShot(soundGenerator);

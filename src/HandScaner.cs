@@ -87,7 +87,7 @@ public class HandScaner : MonoBehaviour {
                 if (!isFinish)
                 {
                     hit.collider.gameObject.GetComponent<SpriteRenderer>().color = Color.green;
-                    if (Input.GetMouseButton(0))
+                    if (Input.GetMouseButtonDown(0))
                     {
                         GetComponent<AudioSource>().PlayOneShot(soundTerminal);
 
@@ -103,6 +103,10 @@ public class HandScaner : MonoBehaviour {
                 Terminal.GetComponent<SpriteRenderer>().color = Color.white;
 
             }
+        }
+        else
+        {
+            Terminal.GetComponent<SpriteRenderer>().color = Color.white;
         }
     }
 

@@ -125,6 +125,7 @@ public class RashepitelMeneger : MonoBehaviour
         // Flags reset last so the next shot can begin.
         batareyOn = false;
         luchOn = false;
+        Luch.SetActive(false);
         GetComponent<AudioSource>().PlayOneShot(ErrorRashepitel);
     }
 }

@@ -102,6 +102,8 @@ public class PuzzleTests : GameTest
         Assert.False(box.isOpen);
         Hit(box.gameObject, Tool(), 11);
         Assert.True(box.isOpen && box.ListInBox.GetComponent<SpriteRenderer>().enabled);
+        Input.SetMouseButton(0, false);
+        Input.SetMouseButton(0, true);
         Engine.Frame();
         Engine.Frame();
         Assert.True(s.isOpensBoxs.activeSelf);
@@ -198,7 +200,7 @@ public class PuzzleTests : GameTest
             Assert.Equal("empty", battery.GetComponent<SpriteRenderer>().sprite.name);
             Assert.True(battery.GetComponent<PolygonCollider2D>().enabled && battery.GetComponent<Rigidbody2D>().velocity.y > 0);
             Assert.Equal(shot < 4, r.finishCollider.enabled);
-            r.Luch.SetActive(false);
+            Assert.False(r.Luch.activeSelf);
         }
         Assert.Equal("sp0", r.Pol.sprite.name);
     }
