@@ -95,163 +95,163 @@ public class AchiveManeger : MonoBehaviour {
 		// Without Steam nothing happens here: no popup and no local save.
 		if (SteamManager.Initialized) {
 			SteamAPI.RunCallbacks ();
-			string t = string.Empty;
+			string info = string.Empty;
 			// An unrecognised name keeps this first icon and empty text. spICOachive needs at
 			// least 17 sprites for the cases below.
-			Sprite x = spICOachive [0];
-			bool y = false;
+			Sprite ico = spICOachive [0];
+			bool unlocked = false;
 			switch (nameAchive) {
 			case "ButtonAmateur":
-				x = spICOachive [0];
-				t = LangManager.ButtonAmateur_Text;
+				ico = spICOachive [0];
+				info = LangManager.ButtonAmateur_Text;
 				// SetAchievement is only called when Steam doesn't already report the achievement
 				// as unlocked.
-				SteamUserStats.GetAchievement ("ButtonAmateur", out y);
-				if (!y) {
+				SteamUserStats.GetAchievement ("ButtonAmateur", out unlocked);
+				if (!unlocked) {
 					SteamUserStats.SetAchievement ("ButtonAmateur");
 				}
 				break;
 
 			case "DiligentStudent":
-				x = spICOachive [1];
-				t = LangManager.DiligentStudent_Text;
-				SteamUserStats.GetAchievement ("DiligentStudent", out y);
-				if (!y) {
+				ico = spICOachive [1];
+				info = LangManager.DiligentStudent_Text;
+				SteamUserStats.GetAchievement ("DiligentStudent", out unlocked);
+				if (!unlocked) {
 					SteamUserStats.SetAchievement ("DiligentStudent");
 				}
 				break;
 
 			case "Brainy":
-				x = spICOachive [2];
-				t = LangManager.Brainy_Text;
-				SteamUserStats.GetAchievement ("Brainy", out y);
-				if (!y) {
+				ico = spICOachive [2];
+				info = LangManager.Brainy_Text;
+				SteamUserStats.GetAchievement ("Brainy", out unlocked);
+				if (!unlocked) {
 					SteamUserStats.SetAchievement ("Brainy");
 				}
 				break;
 
 			case "MuscleParalysis":
-				x = spICOachive [3];
-				t = LangManager.MuscleParalysis_Text;
-				SteamUserStats.GetAchievement ("MuscleParalysis", out y);
-				if (!y) {
+				ico = spICOachive [3];
+				info = LangManager.MuscleParalysis_Text;
+				SteamUserStats.GetAchievement ("MuscleParalysis", out unlocked);
+				if (!unlocked) {
 					SteamUserStats.SetAchievement ("MuscleParalysis");
 				}
 				break;
 
 			case "Nogolom":
-				x = spICOachive [4];
-				t = LangManager.Nogolom_Text;
-				SteamUserStats.GetAchievement ("Nogolom", out y);
-				if (!y) {
+				ico = spICOachive [4];
+				info = LangManager.Nogolom_Text;
+				SteamUserStats.GetAchievement ("Nogolom", out unlocked);
+				if (!unlocked) {
 					SteamUserStats.SetAchievement ("Nogolom");
 				}
 				break;
 
 			case "Rukozhop":
-				x = spICOachive [5];
-				t = LangManager.Rukozhop_Text;
-				SteamUserStats.GetAchievement ("Rukozhop", out y);
-				if (!y) {
+				ico = spICOachive [5];
+				info = LangManager.Rukozhop_Text;
+				SteamUserStats.GetAchievement ("Rukozhop", out unlocked);
+				if (!unlocked) {
 					SteamUserStats.SetAchievement ("Rukozhop");
 				}
 				break;
 
 			case "Kamikaze":
-				x = spICOachive [6];
-				t = LangManager.Kamikaze_Text;
-				SteamUserStats.GetAchievement ("Kamikaze", out y);
-				if (!y) {
+				ico = spICOachive [6];
+				info = LangManager.Kamikaze_Text;
+				SteamUserStats.GetAchievement ("Kamikaze", out unlocked);
+				if (!unlocked) {
 					SteamUserStats.SetAchievement ("Kamikaze");
 				}
 				break;
 
 			case "Anatidaefobiya":
-				x = spICOachive [7];
-				t = LangManager.Anatidaefobiya_Text;
-				SteamUserStats.GetAchievement ("Anatidaefobiya", out y);
-				if (!y) {
+				ico = spICOachive [7];
+				info = LangManager.Anatidaefobiya_Text;
+				SteamUserStats.GetAchievement ("Anatidaefobiya", out unlocked);
+				if (!unlocked) {
 					SteamUserStats.SetAchievement ("Anatidaefobiya");
 				}
 				break;
 
 			case "TheMan":
-				x = spICOachive [8];
-				t = LangManager.TheMan_Text;
-				SteamUserStats.GetAchievement ("TheMan", out y);
-				if (!y) {
+				ico = spICOachive [8];
+				info = LangManager.TheMan_Text;
+				SteamUserStats.GetAchievement ("TheMan", out unlocked);
+				if (!unlocked) {
 					SteamUserStats.SetAchievement ("TheMan");
 				}
 				break;
 
 			case "ThroughTheCopperPipes":
-				x = spICOachive [9];
-				t = LangManager.ThroughTheCopperPipes_Text;
-				SteamUserStats.GetAchievement ("ThroughTheCopperPipes", out y);
-				if (!y) {
+				ico = spICOachive [9];
+				info = LangManager.ThroughTheCopperPipes_Text;
+				SteamUserStats.GetAchievement ("ThroughTheCopperPipes", out unlocked);
+				if (!unlocked) {
 					SteamUserStats.SetAchievement ("ThroughTheCopperPipes");
 				}
 				break;
 
 			case "GhostOfTheNight":
-				x = spICOachive [10];
-				t = LangManager.GhostOfTheNight_Text;
-				SteamUserStats.GetAchievement ("GhostOfTheNight", out y);
-				if (!y) {
+				ico = spICOachive [10];
+				info = LangManager.GhostOfTheNight_Text;
+				SteamUserStats.GetAchievement ("GhostOfTheNight", out unlocked);
+				if (!unlocked) {
 					SteamUserStats.SetAchievement ("GhostOfTheNight");
 				}
 				break;
 
 			case "StillAlive":
-				x = spICOachive [11];
-				t = LangManager.StillAlive_Text;
-				SteamUserStats.GetAchievement ("StillAlive", out y);
-				if (!y) {
+				ico = spICOachive [11];
+				info = LangManager.StillAlive_Text;
+				SteamUserStats.GetAchievement ("StillAlive", out unlocked);
+				if (!unlocked) {
 					SteamUserStats.SetAchievement ("StillAlive");
 				}
 				break;
 
 			case "InOneFellSwoop":
-				x = spICOachive [12];
-				t = LangManager.InOneFellSwoop_Text;
-				SteamUserStats.GetAchievement ("InOneFellSwoop", out y);
-				if (!y) {
+				ico = spICOachive [12];
+				info = LangManager.InOneFellSwoop_Text;
+				SteamUserStats.GetAchievement ("InOneFellSwoop", out unlocked);
+				if (!unlocked) {
 					SteamUserStats.SetAchievement ("InOneFellSwoop");
 				}
 				break;
 
 			case "Krysokur":
-				x = spICOachive [13];
-				t = LangManager.Krysokur_Text;
-				SteamUserStats.GetAchievement ("Krysokur", out y);
-				if (!y) {
+				ico = spICOachive [13];
+				info = LangManager.Krysokur_Text;
+				SteamUserStats.GetAchievement ("Krysokur", out unlocked);
+				if (!unlocked) {
 					SteamUserStats.SetAchievement ("Krysokur");
 				}
 				break;
 
 			case "BloodBath":
-				x = spICOachive [14];
-				t = LangManager.BloodBath_Text;
-				SteamUserStats.GetAchievement ("BloodBath", out y);
-				if (!y) {
+				ico = spICOachive [14];
+				info = LangManager.BloodBath_Text;
+				SteamUserStats.GetAchievement ("BloodBath", out unlocked);
+				if (!unlocked) {
 					SteamUserStats.SetAchievement ("BloodBath");
 				}
 				break;
 
 			case "Confiding":
-				x = spICOachive [15];
-				t = LangManager.Confiding_Text;
-				SteamUserStats.GetAchievement ("Confiding", out y);
-				if (!y) {
+				ico = spICOachive [15];
+				info = LangManager.Confiding_Text;
+				SteamUserStats.GetAchievement ("Confiding", out unlocked);
+				if (!unlocked) {
 					SteamUserStats.SetAchievement ("Confiding");
 				}
 				break;
 
 			case "Chaos":
-				x = spICOachive [16];
-				t = LangManager.Chaos_Text;
-				SteamUserStats.GetAchievement ("Chaos", out y);
-				if (!y) {
+				ico = spICOachive [16];
+				info = LangManager.Chaos_Text;
+				SteamUserStats.GetAchievement ("Chaos", out unlocked);
+				if (!unlocked) {
 					SteamUserStats.SetAchievement ("Chaos");
 				}
 				break;
@@ -262,7 +262,7 @@ public class AchiveManeger : MonoBehaviour {
 			// The popup depends on the local PlayerPrefs flag, not on Steam. An achievement
 			// already unlocked in Steam still shows once on a new machine.
 			if(PlayerPrefs.GetInt(nameAchive+"_Ach",0)==0)
-				OpenAchivePlashka (t,x);
+				OpenAchivePlashka (info,ico);
 			// Unknown names are saved too, under the name followed by "_Ach".
 			PlayerPrefs.SetInt (nameAchive+"_Ach", 1);
 			reWriteUpTime ();
