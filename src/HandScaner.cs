@@ -78,7 +78,7 @@ public class HandScaner : MonoBehaviour {
 
         // Clicks are found by raycasting a zero-length ray at the mouse's world position. Only
         // "Terminal" is clickable.
-        Vector2 touchPos = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        Vector2 touchPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         RaycastHit2D hit = Physics2D.Raycast(touchPos, Vector2.zero);
         if (hit.collider != null)
         {

@@ -14,7 +14,7 @@ public class PlayVideo : MonoBehaviour {
 	private bool stopIsPlayer;
 	// Use this for initialization
 	void Start () {
-		GetComponent<RawImage> ().texture = movie as MovieTexture;
+		GetComponent<RawImage> ().texture = movie;
 		audio = GetComponent<AudioSource> ();
 		audio.clip = movie.audioClip;
 

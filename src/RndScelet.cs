@@ -24,8 +24,7 @@ public class RndScelet : MonoBehaviour
                 foreach (ContactPoint2D hit in collision.contacts)
                 {
                    
-                    Vector2 b = hit.point;
-                    Instantiate(Bloods[Random.Range(0,Bloods.Length)], new Vector3(b.x, b.y, 0), Quaternion.identity);
+                    Instantiate(Bloods[Random.Range(0,Bloods.Length)], hit.point, Quaternion.identity);
 
                 }
               

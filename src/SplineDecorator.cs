@@ -25,7 +25,7 @@ public class SplineDecorator : MonoBehaviour {
 		int placed = 0;
 		for (int p = 0; p < frequency; p++) {
 			for (int i = 0; i < items.Length; i++) {
-				Transform item = Instantiate(items[i]) as Transform;
+				Transform item = Instantiate(items[i]);
 				Vector3 position = spline.GetPoint(placed * stepSize);
 				item.transform.localPosition = position;
 				if (lookForward) {
